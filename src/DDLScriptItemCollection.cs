@@ -39,10 +39,10 @@ namespace Quest.Schema.Common.Model.DDLScripting.Items
 
                     foreach (Int32 mask in m_masks)
                     {
-                        PartIndex val = new PartIndex(index.Type & mask, index.ItemType);
-                        if (m_dict.ContainsKey(val))
+                        PartIndex maskedIndex = new PartIndex(index.Type & mask, index.ItemType);
+                        if (m_dict.ContainsKey(maskedIndex))
                         {
-                            return val;
+                            return maskedIndex;
                         }
                     }
 
@@ -105,12 +105,12 @@ namespace Quest.Schema.Common.Model.DDLScripting.Items
                 throw new ArgumentNullException("item");
             }
 
-            DDLScriptItemCollectionPart obj1;
+            DDLScriptItemCollectionPart part;
             // A resolved index of Empty falls through to the false branch unless Empty was itself
             // registered.
-            if (m_dict.TryGetValue(m_partIndexCache.GetValue(new PartIndex(item.LastLevelTypeIndex, DDLScriptItemType.Obj)), out obj1))
+            if (m_dict.TryGetValue(m_partIndexCache.GetValue(new PartIndex(item.LastLevelTypeIndex, DDLScriptItemType.Obj)), out part))
             {
-                return obj1.TryGetValue(item, out obj);
+                return part.TryGetValue(item, out obj);
             }
 
             obj = null;
@@ -155,8 +155,8 @@ namespace Quest.Schema.Common.Model.DDLScripting.Items
             // both the list and the dictionary unchanged.
             foreach (Int32 index in supportTypes)
             {
-                PartIndex by = new PartIndex(index, itemType);
-                if (m_dict.ContainsKey(by))
+                PartIndex partIndex = new PartIndex(index, itemType);
+                if (m_dict.ContainsKey(partIndex))
                 {
                     throw new ApplicationException(string.Format(
                         "Collision found during add new ddl script part. Type:{0} ItemType:{1}",
